@@ -1,0 +1,7 @@
+/// <summary>
+/// Common base for the interstitial managers. It adds nothing to AdsClass.
+/// </summary>
+public class Interstitial_AdClass : AdsClass
+{
+
+}
