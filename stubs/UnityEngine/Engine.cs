@@ -180,7 +180,7 @@ namespace UnityEngine
                     {
                         parts.Add("\"" + mesh.text + "\"");
                     }
-                    else if (c is Image img && img.enabled)
+                    else if (c is Image img && img.enabled && img.fillAmount > 0)
                     {
                         parts.Add(img.sprite == null ? "image" : img.sprite.name);
                     }
