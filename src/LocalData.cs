@@ -231,9 +231,8 @@ public class LocalData : SingletonClass
                     IsGetSkin = true;
                     if (m_SkinData_List[A_Skin_List[a]].m_Currnet == A_Index)
                     {
-                        int _Index = m_SkinData_List[A_Skin_List[a]].m_Currnet;
                         m_SkinData_List[A_Skin_List[a]].m_Currnet = -1;
-                        m_SkinData_List[B_Skin_List[a]].m_Currnet = _Index;
+                        m_SkinData_List[B_Skin_List[a]].m_Currnet = B_Index;
                     }
                     // Removing during the forward loop shifts later items down by one; at most one
                     // match per slot is expected since AddSkin refuses duplicates.
