@@ -1,6 +1,7 @@
 // Plain stand-in for the Google Mobile Ads SDK (an ad service): the types that src/GoogleMobileAds
-// lacks. A load succeeds at once and raises OnAdLoaded; a shown rewarded video opens, completes
-// and closes; an interstitial opens and closes; a banner shows and hides (logged).
+// lacks. A load succeeds at once and raises OnAdLoaded; a shown rewarded video opens, and on the
+// next frame completes and closes; an interstitial opens, then closes on the next frame; a banner
+// shows and hides (logged).
 using System;
 using UnityEngine;
 
@@ -78,7 +79,7 @@ namespace GoogleMobileAds.Api
             }
             Loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Engine.Later(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
         }
     }
 
@@ -106,8 +107,11 @@ namespace GoogleMobileAds.Api
             }
             Loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
-            OnAdCompleted?.Invoke(this, EventArgs.Empty);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Engine.Later(() =>
+            {
+                OnAdCompleted?.Invoke(this, EventArgs.Empty);
+                OnAdClosed?.Invoke(this, EventArgs.Empty);
+            });
         }
     }
 }

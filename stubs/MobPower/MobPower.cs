@@ -1,6 +1,6 @@
 // Plain stand-in for the MobPower ad SDK (an ad service). As the SDK's UnitySendMessage does, its
 // answers go to the object named MobPowerManager: the SDK start answers onSDKInitSuccessed, a
-// requested video loads at once, and a shown video completes, then closes.
+// requested video loads at once, and a shown video completes, then closes, on the next frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -63,8 +63,11 @@ public static class MobPower
             Send("onRewardedVideoFailed", unitId);
             return;
         }
-        Send("onRewardedVideoComplete", unitId);
-        Send("onRewardedVideoClose", "true");
+        Engine.Later(() =>
+        {
+            Send("onRewardedVideoComplete", unitId);
+            Send("onRewardedVideoClose", "true");
+        });
     }
 }
 

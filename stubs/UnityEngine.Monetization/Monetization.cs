@@ -1,5 +1,5 @@
 // Plain stand-in for Unity Monetization's rewarded placements (an ad service): after Initialize
-// every placement is ready, and a shown video finishes.
+// every placement is ready, and a shown video finishes on the next frame.
 using System;
 
 namespace UnityEngine.Monetization
@@ -20,7 +20,7 @@ namespace UnityEngine.Monetization
         public void Show(ShowAdCallbacks callbacks = null)
         {
             Debug.Log("(Unity video shown)");
-            callbacks?.finishCallback?.Invoke(ShowResult.Finished);
+            Engine.Later(() => callbacks?.finishCallback?.Invoke(ShowResult.Finished));
         }
     }
 

@@ -24,6 +24,7 @@ namespace UnityEngine
         static HashSet<GameObject> Kept = new HashSet<GameObject>();
         static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         static List<Routine> Routines = new List<Routine>();
+        static List<Action> Deferred = new List<Action>();
         static Dictionary<(Type, string, int), MethodInfo> Methods = new Dictionary<(Type, string, int), MethodInfo>();
         static string Pending;
         static bool Building;
@@ -41,6 +42,7 @@ namespace UnityEngine
             Kept.Clear();
             Scenes.Clear();
             Routines.Clear();
+            Deferred.Clear();
             Pending = null;
             ActiveScene = "";
             FrameCount = 0;
@@ -81,6 +83,12 @@ namespace UnityEngine
             Clock += 1.0 / 60;
             Time.time = (float)Clock;
             Time.deltaTime = 1f / 60;
+            Action[] deferred = Deferred.ToArray();
+            Deferred.Clear();
+            foreach (Action later in deferred)
+            {
+                later();
+            }
             foreach (Component c in Behaviours(false))
             {
                 if (c.awoken && !c.started && Runs(c))
@@ -216,6 +224,12 @@ namespace UnityEngine
         internal static void Keep(GameObject _Obj)
         {
             Kept.Add(_Obj);
+        }
+
+        // For the SDK stand-ins: what a device answers later, at the start of the next frame.
+        internal static void Later(Action _Answer)
+        {
+            Deferred.Add(_Answer);
         }
 
         internal static void LoadScene(string _Name)
