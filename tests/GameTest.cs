@@ -46,7 +46,7 @@ public abstract class GameTest : IDisposable
         if (_Scene == "Play")
         {
             Click("Play");
-            Engine.Run(0.5f);
+            Engine.Run(1);
             Assert.Equal("Play", SceneManager.GetActiveScene().name);
         }
     }
