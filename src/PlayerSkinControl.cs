@@ -192,9 +192,7 @@ public class PlayerSkinControl : MonoBehaviour
                 print("關係範圍:" + _PlayerSkin_Index[i]);
                 Local_Data.m_SkinData_List[_PlayerSkin_Index[i]].m_Currnet = _Index;
                 Skin_Arr[_PlayerSkin_Index[i]].SetSkin(_Index);
-                // The flip for every slot comes from the Dir of slot _Type, not from each slot's
-                // own Dir, so _Type must also be a valid slot index.
-                Skin_Arr[_PlayerSkin_Index[i]].Skin.flipX = (Local_Data.m_SkinData_List[_Type].Dir == -1) ? true : false;
+                Skin_Arr[_PlayerSkin_Index[i]].Skin.flipX = (Local_Data.m_SkinData_List[_PlayerSkin_Index[i]].Dir == -1) ? true : false;
                 Skin_Arr[_PlayerSkin_Index[i]].gameObject.SetActive(true);
                 Local_Data.Save_m_SkinData(_PlayerSkin_Index[i]);
             }

@@ -109,6 +109,14 @@ public class MainTests : GameTest
         screen = Screen();
         Assert.Contains("Skin_3: eb_001 flipped", screen);
         Assert.Contains("Skin_4: h_001 flipped", screen);
+        // A new piece shows as its own slot was saved: unflipped, whatever another slot holds.
+        Click("Tag_2");
+        Click("Mirror");
+        Click("Tag_4");
+        Click("SkinButton", 2);
+        screen = Screen();
+        Assert.Contains("Skin_4: h_003\n", screen);
+        Assert.Contains("Skin_18: hb_003\n", screen);
     }
 
     [Fact]
