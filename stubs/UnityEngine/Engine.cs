@@ -320,10 +320,6 @@ namespace UnityEngine
             {
                 if (obj.activeInHierarchy)
                 {
-                    if (obj is T found)
-                    {
-                        return found;
-                    }
                     T c = obj.GetComponent<T>();
                     if (c != null)
                     {
