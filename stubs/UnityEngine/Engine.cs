@@ -38,6 +38,10 @@ namespace UnityEngine
         /// </summary>
         public static void Reset(string _DataPath)
         {
+            foreach (GameObject obj in Live)
+            {
+                obj.live = false;
+            }
             Live.Clear();
             Kept.Clear();
             Scenes.Clear();
@@ -259,6 +263,15 @@ namespace UnityEngine
             foreach (GameObject obj in Live.ToArray())
             {
                 AwakeTree(obj);
+            }
+            // The app has just started: it is not paused and has the focus.
+            if (FrameCount == 0)
+            {
+                foreach (Component c in Behaviours(false))
+                {
+                    Call(c, "OnApplicationPause", false);
+                    Call(c, "OnApplicationFocus", true);
+                }
             }
         }
 
