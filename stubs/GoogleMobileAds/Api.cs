@@ -53,45 +53,14 @@ namespace GoogleMobileAds.Api
         public void Destroy() { Debug.Log("(Admob banner destroyed: " + Id + ")"); }
     }
 
-    public class InterstitialAd
+    // What the interstitial and the rewarded video share: a load, then one show per load.
+    public class FullScreenAd
     {
-        public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-        bool Loaded;
-
-        public InterstitialAd(string adUnitId)
-        {
-        }
-
-        public void LoadAd(AdRequest request)
-        {
-            Loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
-
-        public bool IsLoaded() { return Loaded; }
-
-        public void Show()
-        {
-            if (!Loaded)
-            {
-                return;
-            }
-            Loaded = false;
-            OnAdOpening?.Invoke(this, EventArgs.Empty);
-            Engine.Later(() => OnAdClosed?.Invoke(this, EventArgs.Empty));
-        }
-    }
-
-    public class RewardBasedVideoAd
-    {
-        static RewardBasedVideoAd instance;
-        public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdCompleted, OnAdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         bool Loaded;
 
-        public void LoadAd(AdRequest request, string adUnitId)
+        internal void Load()
         {
             Loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
@@ -113,5 +82,22 @@ namespace GoogleMobileAds.Api
                 OnAdClosed?.Invoke(this, EventArgs.Empty);
             });
         }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        public InterstitialAd(string adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest request) { Load(); }
+    }
+
+    public class RewardBasedVideoAd : FullScreenAd
+    {
+        static RewardBasedVideoAd instance;
+        public static RewardBasedVideoAd Instance { get { return instance ?? (instance = new RewardBasedVideoAd()); } }
+
+        public void LoadAd(AdRequest request, string adUnitId) { Load(); }
     }
 }
