@@ -59,7 +59,7 @@ public static class Scenes
         return btn;
     }
 
-    static GameObject Camera()
+    static GameObject MainCamera()
     {
         GameObject obj = Obj("Main Camera");
         obj.transform.position = new Vector3(0, 0, -10);
@@ -153,7 +153,7 @@ public static class Scenes
 
         GameObject logo = Obj("Logo");
         logo.AddComponent<LogoControl>().MaskImage = logo.AddComponent<Image>();
-        Camera();
+        MainCamera();
     }
 
     static Sprite[] Art(string _Prefix, int _Count)
@@ -172,7 +172,7 @@ public static class Scenes
     #region[Main]
     static void MainScene()
     {
-        Camera();
+        MainCamera();
         SysDialog dialog = Dialog();
 
         PlayerSkinControl playerSkin_Control = Obj("PlayerSkin").AddComponent<PlayerSkinControl>();
@@ -299,7 +299,7 @@ public static class Scenes
     #region[Play]
     static void PlayScene()
     {
-        Camera();
+        MainCamera();
         SysDialog dialog = Dialog();
 
         GameObject box = Img("Box", null, "box").gameObject;

@@ -44,4 +44,17 @@ public class AdsClass : MonoBehaviour
     {
         Unity_Event.Invoke();
     }
+
+    //第一個可以播放的廣告，沒有則回傳null
+    public static AdsClass GetReadyAds(AdsClass[] _Ads_Arr)
+    {
+        for (int i = 0; i < _Ads_Arr.Length; i++)
+        {
+            if (_Ads_Arr[i].GetAdsReady())
+            {
+                return _Ads_Arr[i];
+            }
+        }
+        return null;
+    }
 }

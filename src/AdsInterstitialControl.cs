@@ -10,14 +10,12 @@ public class AdsInterstitialControl : MonoBehaviour
 
     public void ShowRewardedAd(UnityAction _Action)
     {
-        for (int i = 0; i < Interstitial_Arr.Length; i++)
+        AdsClass Ads = AdsClass.GetReadyAds(Interstitial_Arr);
+        if (Ads == null)
         {
-            if (Interstitial_Arr[i].GetAdsReady())
-            {
-                Interstitial_Arr[i].ShowRewardedAd(_Action);
-                return;
-            }
+            print("沒有可播放的插頁廣告");
+            return;
         }
-        print("沒有可播放的插頁廣告");
+        Ads.ShowRewardedAd(_Action);
     }
 }

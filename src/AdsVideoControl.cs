@@ -11,26 +11,17 @@ public class AdsVideoControl : MonoBehaviour
     //是否有任一影片廣告可以播放
     public bool GetRewardAds()
     {
-        for (int i = 0; i < Video_Arr.Length; i++)
-        {
-            if (Video_Arr[i].GetAdsReady())
-            {
-                return true;
-            }
-        }
-        return false;
+        return AdsClass.GetReadyAds(Video_Arr) != null;
     }
 
     public void ShowRewardedAd(UnityAction _Action)
     {
-        for (int i = 0; i < Video_Arr.Length; i++)
+        AdsClass Ads = AdsClass.GetReadyAds(Video_Arr);
+        if (Ads == null)
         {
-            if (Video_Arr[i].GetAdsReady())
-            {
-                Video_Arr[i].ShowRewardedAd(_Action);
-                return;
-            }
+            print("沒有可播放的影片廣告");
+            return;
         }
-        print("沒有可播放的影片廣告");
+        Ads.ShowRewardedAd(_Action);
     }
 }

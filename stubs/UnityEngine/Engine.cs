@@ -51,7 +51,6 @@ namespace UnityEngine
             ActiveScene = "";
             FrameCount = 0;
             Clock = FixedClock = 0;
-            Time.time = 0;
             Input.down = false;
             Application.persistentDataPath = _DataPath;
             Application.platform = RuntimePlatform.Android;
@@ -85,7 +84,6 @@ namespace UnityEngine
             }
             FrameCount++;
             Clock += 1.0 / 60;
-            Time.time = (float)Clock;
             Time.deltaTime = 1f / 60;
             Action[] deferred = Deferred.ToArray();
             Deferred.Clear();
