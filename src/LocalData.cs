@@ -197,8 +197,7 @@ public class LocalData : SingletonClass
     }
     /// <summary>
     /// Moves piece A_Index of category A_Type to B_Index of category B_Type. The nth slot of A
-    /// pairs with the nth slot of B, so B must have at least as many slots as A wherever the piece
-    /// is equipped.
+    /// pairs with the nth slot of B; where B has fewer slots, the piece is worn in B's last slot.
     /// </summary>
     public void SkinDataChange(int A_Type,int A_Index,int B_Type,int B_Index)
     {
@@ -232,7 +231,7 @@ public class LocalData : SingletonClass
                     if (m_SkinData_List[A_Skin_List[a]].m_Currnet == A_Index)
                     {
                         m_SkinData_List[A_Skin_List[a]].m_Currnet = -1;
-                        m_SkinData_List[B_Skin_List[a]].m_Currnet = B_Index;
+                        m_SkinData_List[B_Skin_List[Mathf.Min(a, B_Skin_List.Count - 1)]].m_Currnet = B_Index;
                     }
                     // Removing during the forward loop shifts later items down by one; at most one
                     // match per slot is expected since AddSkin refuses duplicates.

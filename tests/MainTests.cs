@@ -55,6 +55,8 @@ public class MainTests : GameTest
         }
         ObscuredPrefs.SetString("m_SkinData_0", "{\"m_Library\":[3,4],\"IsNew_List\":[],\"m_Currnet\":3,\"Dir\":1}");
         ObscuredPrefs.SetString("m_SkinData_1", "{\"m_Library\":[3,4],\"IsNew_List\":[],\"m_Currnet\":4,\"Dir\":1}");
+        // The third accessory slot wears 3 too, but the necklace has one slot.
+        ObscuredPrefs.SetString("m_SkinData_2", "{\"m_Library\":[3],\"IsNew_List\":[],\"m_Currnet\":3,\"Dir\":1}");
         ObscuredPrefs.SetString("m_SkinData_9", "{\"m_Library\":[5],\"IsNew_List\":[],\"m_Currnet\":5,\"Dir\":-1}");
         Launch();
         var list = Data().m_SkinData_List;
@@ -64,6 +66,7 @@ public class MainTests : GameTest
         Assert.Equal(new[] { 3 }, list[1].m_Library);
         Assert.Equal(3, list[1].m_Currnet);
         Assert.Equal(-1, list[0].m_Currnet);
+        Assert.Equal(-1, list[2].m_Currnet);
         Assert.Equal(new[] { 5 }, list[12].m_Library);
         Assert.Equal(9, list[12].Type);
         Assert.Empty(list[9].m_Library);
