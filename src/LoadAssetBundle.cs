@@ -65,7 +65,6 @@ public class LoadAssetBundle : MonoBehaviour
     public IEnumerator LoadWebAssetBundles(System.Action<SpriteAtlas[]> callback, string _Paht)
     {
         string path = _Paht;
-        path = string.Empty;
         print("路徑:" + path);
         WWW bundle = WWW.LoadFromCacheOrDownload(path, 0);
         yield return bundle;
