@@ -65,6 +65,8 @@ public class SavePage : MonoBehaviour
     public void ApplySkin(SaveData _Data)
     {
         PlayerSkin_Control.SetCurSkin(_Data);
+        // The menu reopens its first tab with the loaded piece selected.
+        FindObjectOfType<SkinMenu>().SetAllSkin();
     }
 
     public void RemoveData(SaveData _Data)
