@@ -128,7 +128,10 @@ public static class Scenes
         singleton_Object.SingLeton_List.Add(local_Data);
 
         GameObject bgm = Obj("BGM", singleton);
-        bgm.AddComponent<AudioSource>();
+        // The music source holds the main-menu clip and plays on awake, as in the scene file.
+        AudioSource bgm_Source = bgm.AddComponent<AudioSource>();
+        bgm_Source.clip = Resources.Load<AudioClip>("Audio/BGM/主選單音樂");
+        bgm_Source.Play();
         bgm.AddComponent<BGMControl>();
         GameObject se = Obj("SE", singleton);
         se.AddComponent<AudioSource>();
@@ -176,6 +179,8 @@ public static class Scenes
         SysDialog dialog = Dialog();
 
         PlayerSkinControl playerSkin_Control = Obj("PlayerSkin").AddComponent<PlayerSkinControl>();
+        // Where PlayerSkinControl's slide opens to.
+        playerSkin_Control.transform.position = new Vector3(0, 0.63f, 0);
         playerSkin_Control.underwear = new Sprite("underwear");
         playerSkin_Control.panties = new Sprite("panties");
         playerSkin_Control.Skin_Arr = new PlayerSkin[SkinType_Arr.Length];
@@ -261,6 +266,7 @@ public static class Scenes
         save_Page.Sys_Dialog = dialog;
         save_Page.Group = Obj("SaveGroup", save_Page.gameObject).transform;
         Btn("SaveOutfit", save_Page.gameObject, save_Page.SaveOutfit);
+        Btn("Close", save_Page.gameObject, () => save_Page.gameObject.SetActive(false));
         SaveDataObj save_Obj = Obj("SaveDataObj").AddComponent<SaveDataObj>();
         save_Obj.Cube = new Sprite("cube");
         save_Obj.Group = Obj("Group", save_Obj.gameObject).transform;

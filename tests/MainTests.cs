@@ -144,6 +144,7 @@ public class MainTests : GameTest
     public void J7_PhotoModeHidesMenuAndBanner()
     {
         Launch();
+        float y = Find<PlayerSkinControl>().transform.position.y;
         Click("Menu");
         Engine.Run(0.5f);
         string screen = Screen();
@@ -158,6 +159,7 @@ public class MainTests : GameTest
         Engine.Run(0.5f);
         Assert.Contains("Menu: menu", Screen());
         Assert.Equal(-4.9f, Find<SkinMenu>().transform.position.y, 3);
+        Assert.Equal(y, Find<PlayerSkinControl>().transform.position.y, 3);
         Assert.Contains("(Unity banner shown)", Output.ToString());
     }
 
@@ -259,15 +261,21 @@ public class MainTests : GameTest
         Click("Saves");
         Click("SaveOutfit");
         Assert.Contains("Part_3: eb_001", Screen());
+        Click("Close");
+        Assert.DoesNotContain("SaveOutfit", Screen());
         Click("Tag_3");
         Click("SkinButton", 2);
         Launch();
+        Click("Tag_3");
         Click("Saves");
         Assert.Contains("Part_3: eb_001", Screen());
         Click("Load");
         Click("Yes");
         string screen = Screen();
         Assert.Contains("Skin_3: eb_001", screen);
+        // The menu shows the loaded outfit: its first tab, with the worn piece selected.
+        SkinButton selected = Find<SkinMenu>().SkinButton_List.Single(b => b.gameObject.activeSelf && b.Select_Img.activeSelf);
+        Assert.Equal(Data().m_SkinData_List[0].m_Currnet, selected.Index);
         Assert.DoesNotContain("SaveOutfit", screen);
         Assert.Equal(0, Data().m_SkinData_List[3].m_Currnet);
         Click("Saves");
@@ -281,6 +289,7 @@ public class MainTests : GameTest
     public void J20_MusicFadesToTheNewClipAndMissingClipsAreLogged()
     {
         Launch();
+        Assert.Contains("(plays 主選單音樂)", Output.ToString());
         AudioSource music = GameObject.Find("BGM").GetComponent<AudioSource>();
         Find<BGMControl>().SetBGM("收成頁的音樂");
         Engine.Run(0.2f);
