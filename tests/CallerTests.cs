@@ -145,10 +145,12 @@ public class CallerTests : GameTest
         int calls = 0;
         library.StartCoroutine(loader.LoadLocalAssetBundles(atlases => { calls++; library.SetSkinIcon_Library(atlases); }, "icons"));
         library.StartCoroutine(loader.LoadLocalAssetBundles(atlases => calls++, "missing"));
-        library.StartCoroutine(loader.LoadWebAssetBundles(atlases => calls += atlases.Length * 10, Path.Combine(dir, "icons")));
+        int web_Atlases = 0;
+        library.StartCoroutine(loader.LoadWebAssetBundles(atlases => web_Atlases = atlases.Length, Path.Combine(dir, "icons")));
         Engine.Step();
         File.Delete(Path.Combine(dir, "icons"));
-        Assert.Equal(21, calls);
+        Assert.Equal(1, calls);
+        Assert.Equal(2, web_Atlases);
         Assert.Equal("icon_h_002", library.GetSkinIcon(2, 1).name);
         Assert.Equal("icon_e_001", library.GetSkinIcon(5, 0).name);
         Assert.Null(library.SkinData_List[1].Icon_Library);
