@@ -101,6 +101,10 @@ public class AdmobIntersititialManager : Interstitial_AdClass
     public void OnAdClosed(object sender, System.EventArgs e)
     {
         print("MINOVEL:插頁關閉 發送獎勵");
+        // 插頁只能用一次：銷毀後重建再載入
+        Interstitial_ad.Destroy();
+        Interstitial_ad = new InterstitialAd(AdsId);
+        AddEvent();
         LoadInterstitialAd();
         GetRewarded();
 

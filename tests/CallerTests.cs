@@ -33,6 +33,8 @@ public class CallerTests : GameTest
         Assert.Equal(1, rewards);
         Engine.Step();
         Assert.Equal(2, rewards);
+        // A shown interstitial is spent: the next one must be a new ad, loaded and ready.
+        Assert.True(Find<AdmobIntersititialManager>().GetAdsReady());
 
         UnityVideoManager unity = Find<UnityVideoManager>();
         Assert.True(unity.GetAdsReady());

@@ -1,7 +1,7 @@
 // Plain stand-in for the Google Mobile Ads SDK (an ad service): the types that src/GoogleMobileAds
 // lacks. A load succeeds at once and raises OnAdLoaded; a shown rewarded video opens, and on the
-// next frame completes and closes; an interstitial opens, then closes on the next frame; a banner
-// shows and hides (logged).
+// next frame completes and closes; an interstitial opens, then closes on the next frame, and is
+// spent: it loads no other ad; a banner shows and hides (logged).
 using System;
 using UnityEngine;
 
@@ -59,9 +59,15 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdCompleted, OnAdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         bool Loaded;
+        protected bool Shown;
 
-        internal void Load()
+        internal void Load(bool _Spent = false)
         {
+            if (_Spent)
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+                return;
+            }
             Loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -75,6 +81,7 @@ namespace GoogleMobileAds.Api
                 return;
             }
             Loaded = false;
+            Shown = true;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             Engine.Later(() =>
             {
@@ -90,7 +97,8 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        public void LoadAd(AdRequest request) { Load(); }
+        public void LoadAd(AdRequest request) { Load(Shown); }
+        public void Destroy() { Debug.Log("(Admob interstitial destroyed)"); }
     }
 
     public class RewardBasedVideoAd : FullScreenAd
