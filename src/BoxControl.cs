@@ -231,8 +231,8 @@ public class BoxControl : MonoBehaviour
     #region[關閉]
 
     /// <summary>
-    /// Reached from GetSkinButton.Get. With no outfits left, IsOpen stays true and the box remains
-    /// finished.
+    /// Reached from GetSkinButton.Get. With no outfits left, IsOpen stays true, IsDie is set and the
+    /// box remains finished.
     /// </summary>
     public void Close()
     {
@@ -241,6 +241,8 @@ public class BoxControl : MonoBehaviour
             Anim.SetTrigger("Die");
             HP_Slider.gameObject.SetActive(false);
             Sys_Dialog.SetDialog("當前服裝已經收集完畢，請期待下次改版", "OK");
+            OverLockMask.SetActive(true);
+            IsDie = true;
         }
         else
         {
