@@ -30,9 +30,8 @@ public class Shake : MonoBehaviour
     {
         if (shakeSwitch)
         {
-            // The offset ranges from -2×shake to 0, so the shake only moves left. y and z come
-            // from this object's own transform, not from Target's.
-            Target.transform.localPosition = new Vector3(Random.Range(-shake, shake) - shake, transform.localPosition.y, transform.localPosition.z);
+            // The offset ranges from -shake to shake around Target's own position.
+            Target.transform.localPosition = new Vector3(original_Pos.x + Random.Range(-shake, shake), original_Pos.y, original_Pos.z);
             shake = shake / 2;
             if (shake < 0.25f)
             {

@@ -178,7 +178,7 @@ public class CallerTests : GameTest
         Assert.Equal(-3f, rotate.transform.rotation.eulerAngles.z, 3);
         shake.ShakePlay(2);
         Engine.Step();
-        Assert.InRange(shake.Target.transform.localPosition.x, -4f, 0f);
+        Assert.InRange(shake.Target.transform.localPosition.x, -1f, 3f);
         Engine.Run(0.1f);
         Assert.Equal(1f, shake.Target.transform.localPosition.x);
 
