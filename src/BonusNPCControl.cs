@@ -22,6 +22,8 @@ public class BonusNPCControl : MonoBehaviour
 
     private Vector3 StartPos = new Vector3(4.2f, 2.4f, -9);
     private Vector3 EndPos = new Vector3(0, 2.4f, -9);
+    // 離場的起點
+    private Vector3 ClosePos;
     private float Speed = 0.25f;
     #region[Untiy]
     private void Start()
@@ -50,6 +52,7 @@ public class BonusNPCControl : MonoBehaviour
     {
         IsOpen = false;
         MoveTimer = 0;
+        ClosePos = transform.position;
         Auto_Rotate.enabled = true;
 
         BGM_Control.SetBGM("收成頁的音樂");
@@ -77,7 +80,7 @@ public class BonusNPCControl : MonoBehaviour
                 Timer += Time.deltaTime;
                 if (Timer >= 5)
                 {
-                    // Close resets MoveTimer, so the exit slide starts from EndPos.
+                    // Close resets MoveTimer, so the exit slide starts from where the NPC stands.
                     Close();
                 }
             }
@@ -87,9 +90,8 @@ public class BonusNPCControl : MonoBehaviour
         {
             MoveTimer += Time.deltaTime * Speed;
             Vector3 T_Pos = new Vector3(-StartPos.x,StartPos.y,StartPos.z);
-            // The exit starts from EndPos and not from the current position. This matches only
-            // because entry has always reached EndPos first.
-            transform.position = Vector3.Lerp(EndPos, T_Pos ,MoveTimer);
+            // The exit starts from where Close found the NPC, even mid-entry.
+            transform.position = Vector3.Lerp(ClosePos, T_Pos ,MoveTimer);
             if (MoveTimer >= 1)
             {
                 Hide();
