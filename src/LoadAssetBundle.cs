@@ -59,7 +59,9 @@ public class LoadAssetBundle : MonoBehaviour
             print("找到資源：" + _AseetName);
             SpriteAtlas[] Image_Arr = bundle.assetBundle.LoadAllAssets<SpriteAtlas>();
             callback(Image_Arr);
+            bundle.assetBundle.Unload(false);
         }
+        bundle.Dispose();
     }
 
     public IEnumerator LoadWebAssetBundles(System.Action<SpriteAtlas[]> callback, string _Paht)
@@ -80,7 +82,9 @@ public class LoadAssetBundle : MonoBehaviour
             print("找到資源：" + path);
             SpriteAtlas[] Image_Arr = bundle.assetBundle.LoadAllAssets<SpriteAtlas>();
             callback(Image_Arr);
+            bundle.assetBundle.Unload(false);
         }
+        bundle.Dispose();
     }
 
 }

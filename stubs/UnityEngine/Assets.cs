@@ -150,6 +150,10 @@ namespace UnityEngine
             AssetBundle bundle = AssetBundle.LoadFromFile(_Url);
             return new WWW { assetBundle = bundle, error = bundle == null ? "no bundle at " + _Url : null };
         }
+
+        public void Dispose()
+        {
+        }
     }
 }
 
