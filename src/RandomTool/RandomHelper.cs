@@ -68,6 +68,7 @@ namespace RandomTool
             byte[] bytes = new byte[4];
             RNGCryptoServiceProvider rng = new RNGCryptoServiceProvider();
             rng.GetBytes(bytes);
+            rng.Dispose();
             return BitConverter.ToInt32(bytes, 0);
         }
     }
