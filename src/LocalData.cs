@@ -130,8 +130,8 @@ public class LocalData : SingletonClass
         if (PlayerPrefs.GetString("SaveVersion") == "1.0.0.5")
         {
             SaveVersion = 1;
-            PlayerPrefs.SetInt("SaveVersion", SaveVersion);
             PlayerPrefs.SetString("SaveVersion", string.Empty);
+            PlayerPrefs.SetInt("SaveVersion", SaveVersion);
             Debug.LogWarning("SaveVersion_A:" + SaveVersion);
         }
         else
