@@ -24,7 +24,7 @@ public class MobPowerVideoManager : Video_AdClass
     public override bool GetAdsReady()
     {
         print("嘗試取得MobPower影片廣告:" + AdsId);
-        print("IsReady?:" + MobPower.isVideoReadyToPlay("YOUR_MOBPOWER_UNIT_ID"));
+        print("IsReady?:" + MobPower.isVideoReadyToPlay(AdsId));
         // When the video is not ready this also requests one, so polling starts loading. The
         // current call still returns false.
         IsReady = MobPower.isVideoReadyToPlay(AdsId);
