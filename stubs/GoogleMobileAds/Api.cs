@@ -61,13 +61,8 @@ namespace GoogleMobileAds.Api
         bool Loaded;
         protected bool Shown;
 
-        internal void Load(bool _Spent = false)
+        internal void Load()
         {
-            if (_Spent)
-            {
-                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
-                return;
-            }
             Loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -97,7 +92,13 @@ namespace GoogleMobileAds.Api
         {
         }
 
-        public void LoadAd(AdRequest request) { Load(Shown); }
+        public void LoadAd(AdRequest request)
+        {
+            if (!Shown)
+            {
+                Load();
+            }
+        }
         public void Destroy() { Debug.Log("(Admob interstitial destroyed)"); }
     }
 
