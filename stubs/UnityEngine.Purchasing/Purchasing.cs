@@ -99,16 +99,14 @@ namespace UnityEngine.Purchasing
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            Store store = new Store { Listener = listener, Products = builder.products };
+            Store store = new Store { Listener = listener, products = builder.products };
             listener.OnInitialized(store, store);
         }
 
         class Store : IStoreController, IExtensionProvider, IAppleExtensions
         {
             public IStoreListener Listener;
-            public ProductCollection Products;
-
-            public ProductCollection products { get { return Products; } }
+            public ProductCollection products { get; set; }
 
             public void InitiatePurchase(Product product)
             {
