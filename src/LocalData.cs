@@ -5,14 +5,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine.Events;
 using System;
 using LitJson;
-using CodeStage.AntiCheat.Casual;
-using CodeStage.AntiCheat.ObscuredTypes;
-using LitJson;
-using CodeStage.AntiCheat.Casual;
-using LitJson;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public class LocalData : SingletonClass
 {

@@ -39,8 +39,3 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         public static void DeleteAll() { PlayerPrefs.DeleteAll(); }
     }
 }
-
-// LocalData names this namespace; nothing in it is used.
-namespace CodeStage.AntiCheat.Casual
-{
-}
