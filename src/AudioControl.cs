@@ -26,10 +26,7 @@ public class AudioControl : MonoBehaviour
         Status = PlayerPrefs.GetInt("SE_Status");
         // This applies to the first AudioControl found, which need not be this one if several
         // exist.
-        AudioControl Find = FindObjectOfType<AudioControl>();
-
-        bool _Bool = Status == 0;
-        Find.MuteSetting(_Bool);
+        FindObjectOfType<AudioControl>().MuteSetting(Status == 0);
     }
     #endregion
 

@@ -286,9 +286,7 @@ public class BoxControl : MonoBehaviour
     }
     public void GetSkin(int _Type, int _Index)
     {
-        int T_TypeIndex = _Type;
-        int T_ItemIndex = _Index;
-        Sprite Skin = Image_Library.GetSkinIcon(T_TypeIndex, T_ItemIndex);
+        Sprite Skin = Image_Library.GetSkinIcon(_Type, _Index);
         SetItem_Icon(Skin);
         TempSkinLibrary_Control.AddTempSkin(Skin);
     }

@@ -40,8 +40,7 @@ public class ImageLibrary : SingletonClass
             //設定總數
             for (int j = 0; j < SkinData_List[i].Skin_Library.spriteCount; j++)
             {
-                int temp = j; // 索引轉存
-                All_SkinData_List[i].Over_Library.Add(temp);
+                All_SkinData_List[i].Over_Library.Add(j);
             }
         }
     }

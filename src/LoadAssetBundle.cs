@@ -64,11 +64,10 @@ public class LoadAssetBundle : MonoBehaviour
         bundle.Dispose();
     }
 
-    public IEnumerator LoadWebAssetBundles(System.Action<SpriteAtlas[]> callback, string _Paht)
+    public IEnumerator LoadWebAssetBundles(System.Action<SpriteAtlas[]> callback, string _Path)
     {
-        string path = _Paht;
-        print("路徑:" + path);
-        WWW bundle = WWW.LoadFromCacheOrDownload(path, 0);
+        print("路徑:" + _Path);
+        WWW bundle = WWW.LoadFromCacheOrDownload(_Path, 0);
         yield return bundle;
 
         //檢查 bundle.error
@@ -79,7 +78,7 @@ public class LoadAssetBundle : MonoBehaviour
         else
         {
             // 找到圖片資源
-            print("找到資源：" + path);
+            print("找到資源：" + _Path);
             SpriteAtlas[] Image_Arr = bundle.assetBundle.LoadAllAssets<SpriteAtlas>();
             callback(Image_Arr);
             bundle.assetBundle.Unload(false);

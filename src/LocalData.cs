@@ -201,16 +201,14 @@ public class LocalData : SingletonClass
         {
             if (m_SkinData_List[a].Type == A_Type)
             {
-                int b = a;
-                A_Skin_List.Add(b);
+                A_Skin_List.Add(a);
             }
         }
         for (int a = 0; a < m_SkinData_List.Count; a++)
         {
             if (m_SkinData_List[a].Type == B_Type)
             {
-                int b = a;
-                B_Skin_List.Add(b);
+                B_Skin_List.Add(a);
             }
         }
         for (int a = 0; a < A_Skin_List.Count; a++)
@@ -344,8 +342,7 @@ public class LocalData : SingletonClass
         {
             if (Over_SkinData_List[a].Over_Library.Count > 0)
             {
-                int Index = a;
-                Type_List.Add(Index);
+                Type_List.Add(a);
             }
         }
         Type_List.Remove((int)SkinList.髮後);

@@ -123,8 +123,7 @@ public class SkinMenu : MonoBehaviour
     {
         for (int i = 0; i < SkinTag_List.Count; i++)
         {
-            int Type = SkinTag_List[i].Type;
-            SetSkin(Type, -1, SkinTag_List[i].PlayerSkin_Index);
+            SetSkin(SkinTag_List[i].Type, -1, SkinTag_List[i].PlayerSkin_Index);
 
         }
         OnTagClick(SkinTag_List[0].Type, SkinTag_List[0].PlayerSkin_Index);

@@ -50,8 +50,7 @@ namespace RandomTool
             List<T> result = new List<T>();
             for (int i = 0; i < count; i++)
             {
-                T temp1 = list[temp[i].Key];
-                result.Add(temp1);
+                result.Add(list[temp[i].Key]);
             }
 
             return result;
