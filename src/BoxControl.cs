@@ -145,7 +145,7 @@ public class BoxControl : MonoBehaviour
         DemageDisplay_Control.SpawnDeamgeDisplay(Damage, IsBuff);
 
         HP_txt.text = string.Empty + CurHP + "/" + MaxHP;
-        HP_Slider.value = (float)CurHP / (float)MaxHP;
+        HP_Slider.value = (float)CurHP / MaxHP;
         Anim.SetTrigger("Hit");
         if (IsBuff)
         {
@@ -178,7 +178,7 @@ public class BoxControl : MonoBehaviour
         {
             CurHP = MaxHP;
         }
-        HP_Slider.value = (float)CurHP / (float)MaxHP;
+        HP_Slider.value = (float)CurHP / MaxHP;
         HP_Slider.gameObject.SetActive(true);
         HP_txt.text = string.Empty + CurHP + "/" + MaxHP;
     }

@@ -62,7 +62,7 @@ public class BuffItemControl : MonoBehaviour
     {
         ItemNum_txt.text = Local_Data.Buff_Item.ToString();
 
-        if((int)Local_Data.Buff_Item <= 0)
+        if(Local_Data.Buff_Item <= 0)
         {
             BuffItme_Btn.interactable = false;
         }
@@ -105,7 +105,7 @@ public class BuffItemControl : MonoBehaviour
 
         // Same enable rule as ResetBuffItemDisplay: the button is interactable only with at least
         // one potion.
-        if ((int)Local_Data.Buff_Item <= 0)
+        if (Local_Data.Buff_Item <= 0)
         {
             BuffItme_Btn.interactable = false;
         }
@@ -122,7 +122,7 @@ public class BuffItemControl : MonoBehaviour
         //<顯示刷新>
         ItemNum_txt.text = Local_Data.Buff_Item.ToString();
 
-        if ((int)Local_Data.Buff_Item <= 0)
+        if (Local_Data.Buff_Item <= 0)
         {
             BuffItme_Btn.interactable = false;
         }

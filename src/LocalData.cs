@@ -529,9 +529,7 @@ public class LocalData : SingletonClass
     }
     public void AddBuffItem(int _Value)
     {
-        // Cast to int before adding so the sum is formed from the plain value and then stored as
-        // obscured again.
-        Buff_Item = (int)Buff_Item + _Value; ;
+        Buff_Item = Buff_Item + _Value;
         ObscuredPrefs.SetInt("Buff_Item", Buff_Item);
     }
     public void UseBuffItem()

@@ -269,7 +269,7 @@ public class SkinMenu : MonoBehaviour
         {
             // The prefab is parented without keeping its world scale, and its scale is then reset
             // to 1 so the button keeps its size.
-            GameObject m_Ojb = Instantiate(SkinButton_Prefab) as GameObject;
+            GameObject m_Ojb = Instantiate(SkinButton_Prefab);
             m_Ojb.transform.SetParent(SkinButtonGroup);
             m_Ojb.transform.localScale = Vector3.one;
             SkinButton m_Img = m_Ojb.GetComponent<SkinButton>();
