@@ -110,8 +110,8 @@ public class ImageLibrary : SingletonClass
     public Sprite GetSkinIcon(int _Type, int _Index)
     {
         // Hair Back
-        if (_Type == 15)
-            _Type = 2;
+        if (_Type == (int)SkinList.髮後)
+            _Type = (int)SkinList.頭髮;
 
         // 編號字串化
         string Index_Name = (_Index + 1).ToString();

@@ -481,9 +481,9 @@ public class LocalData : SingletonClass
     {
         int RandomType = UnityEngine.Random.Range(0, Type_List.Count);
         RandomType = Type_List[RandomType];
-        if (RandomType == 15)
+        if (RandomType == (int)SkinList.髮後)
         {
-            RandomType = 2;
+            RandomType = (int)SkinList.頭髮;
         }
         int RandomIndex = UnityEngine.Random.Range(0, Over_SkinData_List[RandomType].Over_Library.Count);
         RandomIndex = Over_SkinData_List[RandomType].Over_Library[RandomIndex];
@@ -572,7 +572,7 @@ public class LocalData : SingletonClass
         for (int a = 0; a < m_Skin.Count; a++)
         {
 
-            if (m_Skin[a].Type != 15)
+            if (m_Skin[a].Type != (int)SkinList.髮後)
             {
                 CurValue += m_Skin[a].m_Library.Count;
             }
@@ -584,7 +584,7 @@ public class LocalData : SingletonClass
         // Remaining pool size across categories, category 15 excluded to match SetCurValue.
         for (int a = 0; a < Image_Library.All_SkinData_List.Count; a++)
         {
-            if (Image_Library.All_SkinData_List[a].Type != 15)
+            if (Image_Library.All_SkinData_List[a].Type != (int)SkinList.髮後)
             {
                 OverValue += Image_Library.All_SkinData_List[a].Over_Library.Count;
             }

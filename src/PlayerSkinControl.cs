@@ -153,19 +153,19 @@ public class PlayerSkinControl : MonoBehaviour
 
             Skin_Arr[_Index].gameObject.SetActive(true);
         }
-        else if (Skin_Arr[_Index].Type == 11)
+        else if (Skin_Arr[_Index].Type == (int)SkinList.衣服)
         {
             Skin_Arr[_Index].SetSkin(-1);
             Skin_Arr[_Index].SetSkin(underwear);
             Skin_Arr[_Index].gameObject.SetActive(true);
         }
-        else if (Skin_Arr[_Index].Type == 12)
+        else if (Skin_Arr[_Index].Type == (int)SkinList.褲子)
         {
             Skin_Arr[_Index].SetSkin(-1);
             Skin_Arr[_Index].SetSkin(panties);
             Skin_Arr[_Index].gameObject.SetActive(true);
         }
-        else if (Skin_Arr[_Index].Type == 14)
+        else if (Skin_Arr[_Index].Type == (int)SkinList.身體)
         {
             Skin_Arr[_Index].SetSkin(0);
             Skin_Arr[_Index].gameObject.SetActive(true);

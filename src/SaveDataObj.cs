@@ -107,25 +107,25 @@ public class SaveDataObj : MonoBehaviour
             Skin_Arr[_TypeIndex].enabled = true;
             Skin_Arr[_TypeIndex].gameObject.SetActive(true);
         }
-        else if (m_Data.Type_List[_TypeIndex] == 14)
+        else if (m_Data.Type_List[_TypeIndex] == (int)SkinList.身體)
         {
             Skin_Arr[_TypeIndex].sprite = Image_Library.GetSkinImg(m_Data.Type_List[_TypeIndex],0);
             Skin_Arr[_TypeIndex].enabled = true;
             Skin_Arr[_TypeIndex].gameObject.SetActive(true);
         }
-        else if (m_Data.Type_List[_TypeIndex] == 11)
+        else if (m_Data.Type_List[_TypeIndex] == (int)SkinList.衣服)
         {
             Skin_Arr[_TypeIndex].sprite = Image_Library.underwear;
             Skin_Arr[_TypeIndex].enabled = true;
             Skin_Arr[_TypeIndex].gameObject.SetActive(true);
         }
-        else if (m_Data.Type_List[_TypeIndex] == 12)
+        else if (m_Data.Type_List[_TypeIndex] == (int)SkinList.褲子)
         {
             Skin_Arr[_TypeIndex].sprite = Image_Library.panties;
             Skin_Arr[_TypeIndex].enabled = true;
             Skin_Arr[_TypeIndex].gameObject.SetActive(true);
         }
-        else if (m_Data.Type_List[_TypeIndex] == 17)
+        else if (m_Data.Type_List[_TypeIndex] == (int)SkinList.背景)
         {
             Skin_Arr[_TypeIndex].sprite = Cube;
             Skin_Arr[_TypeIndex].enabled = true;

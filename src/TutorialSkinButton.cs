@@ -29,7 +29,7 @@ public class TutorialSkinButton : MonoBehaviour
         // Looked up on every Init; the scene must contain a SkinMenu and an AudioControl.
         Skin_Menu = FindObjectOfType<SkinMenu>();
         SE = FindObjectOfType<AudioControl>();
-        SetBtnData(1, 1, new int[1] { 3 }, m_Sprite);
+        SetBtnData((int)SkinList.眉毛, 1, new int[1] { 3 }, m_Sprite);
     }
 
     public void SetBtnData(int _Type, int _Index, int[] _PlayerSkin_Index, Sprite _Img)
