@@ -31,7 +31,7 @@ public class BonusControl : MonoBehaviour
     private bool IsLookAds;
     private UnityAction m_Action;
     public SysDialog Sys_Dialog;
-    #region[Untiy]
+    #region[Unity]
     private void Start()
     {
         AdsInterstitial_Control = FindObjectOfType<AdsInterstitialControl>();

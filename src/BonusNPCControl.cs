@@ -25,7 +25,7 @@ public class BonusNPCControl : MonoBehaviour
     // 離場的起點
     private Vector3 ClosePos;
     private float Speed = 0.25f;
-    #region[Untiy]
+    #region[Unity]
     private void Start()
     {
         BGM_Control = FindObjectOfType<BGMControl>();

@@ -21,7 +21,7 @@ public class BuffItemControl : MonoBehaviour
     //系統對話框
     public SysDialog Sys_Dialog;
 
-    #region[Untiy]
+    #region[Unity]
     void Start()
     {
         Local_Data = FindObjectOfType<LocalData>();

@@ -19,13 +19,13 @@ public class DeamgeDisplayObj : MonoBehaviour
     /// Resets every animated field, because pooled objects are reused from whatever state they
     /// finished in.
     /// </summary>
-    public void SetDeamgeDisplay(int _Index, bool IsCirt)
+    public void SetDeamgeDisplay(int _Index, bool IsCrit)
     {
         enabled = true;
         gameObject.SetActive(true);
         
         //設置開啟爆擊後會有警示圖案
-        Cirt.gameObject.SetActive(IsCirt);
+        Cirt.gameObject.SetActive(IsCrit);
         //設置顯示的數字
         Txt.text = _Index.ToString();
         //重置插值運算用的參數，讓運動軌跡永遠從下往上

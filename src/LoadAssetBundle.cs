@@ -15,9 +15,9 @@ public class LoadAssetBundle : MonoBehaviour
     /// </summary>
     /// <param name="callback"></param>
     /// <returns></returns>
-    public IEnumerator LoadLocalAssetBundles(System.Action<SpriteAtlas[]> callback, string _AseetName)
+    public IEnumerator LoadLocalAssetBundles(System.Action<SpriteAtlas[]> callback, string _AssetName)
     {
-        string path = Path.Combine(Application.streamingAssetsPath, "AssetBundles/" + _AseetName);
+        string path = Path.Combine(Application.streamingAssetsPath, "AssetBundles/" + _AssetName);
         print("路徑:" + path);
         AssetBundle bundle = AssetBundle.LoadFromFile(path);
         yield return null;
@@ -29,7 +29,7 @@ public class LoadAssetBundle : MonoBehaviour
         else
         {
             // 找到圖片資源
-            print("找到資源：" + _AseetName);
+            print("找到資源：" + _AssetName);
             SpriteAtlas[] Image_Arr = bundle.LoadAllAssets<SpriteAtlas>();
             callback(Image_Arr);
             bundle.Unload(false);
@@ -41,9 +41,9 @@ public class LoadAssetBundle : MonoBehaviour
     /// </summary>
     /// <param name="callback"></param>
     /// <returns></returns>
-    public IEnumerator LoadAssetBundles(System.Action<SpriteAtlas[]> callback , string _AseetName)
+    public IEnumerator LoadAssetBundles(System.Action<SpriteAtlas[]> callback , string _AssetName)
     {
-        string path = Path.Combine(Application.streamingAssetsPath, "AssetBundles/" + _AseetName);
+        string path = Path.Combine(Application.streamingAssetsPath, "AssetBundles/" + _AssetName);
         print("路徑:" + path);
         WWW bundle = WWW.LoadFromCacheOrDownload(path, 0);
         yield return bundle;
@@ -56,7 +56,7 @@ public class LoadAssetBundle : MonoBehaviour
         else
         {
             // 找到圖片資源
-            print("找到資源：" + _AseetName);
+            print("找到資源：" + _AssetName);
             SpriteAtlas[] Image_Arr = bundle.assetBundle.LoadAllAssets<SpriteAtlas>();
             callback(Image_Arr);
             bundle.assetBundle.Unload(false);

@@ -79,7 +79,7 @@ public class LocalData : SingletonClass
             else
             {
                 Debug.LogWarning("進行版本確認：" + PlayerPrefs.GetInt("IsFrist"));
-                VersionChack();
+                VersionCheck();
             }
         }
     }
@@ -117,7 +117,7 @@ public class LocalData : SingletonClass
             StartCoroutine(SetType_List());
         }
     }
-    void VersionChack()
+    void VersionCheck()
     {
         if (PlayerPrefs.GetString("SaveVersion") == "1.0.0.5")
         {
@@ -138,9 +138,9 @@ public class LocalData : SingletonClass
         {
             for (int a = 0; a < m_SkinData_List.Count; a++)
             {
-                m_SkinData m_Dummey = new m_SkinData();
-                m_Dummey.m_Currnet = -1;
-                TempData_List.Add(m_Dummey);
+                m_SkinData m_Dummy = new m_SkinData();
+                m_Dummy.m_Currnet = -1;
+                TempData_List.Add(m_Dummy);
             }
             StartCoroutine(VersionUpdate());
         }

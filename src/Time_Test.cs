@@ -10,11 +10,11 @@ public class Time_Test : MonoBehaviour
     void Start()
     {
         // Start only fills the public fields for display. Nothing is saved.
-        System.DateTime _currnetTime = System.DateTime.Now;
-        year = _currnetTime.Year.ToString();
-        month = _currnetTime.Date.Month.ToString();
-        day = _currnetTime.Date.Day.ToString();
-        print(_currnetTime);
+        System.DateTime _currentTime = System.DateTime.Now;
+        year = _currentTime.Year.ToString();
+        month = _currentTime.Date.Month.ToString();
+        day = _currentTime.Date.Day.ToString();
+        print(_currentTime);
     }
 
     /// <summary>
@@ -22,10 +22,10 @@ public class Time_Test : MonoBehaviour
     /// </summary>
     public void SaveTimeData()
     { 
-        System.DateTime _currnetTime = System.DateTime.Now;
-        year = _currnetTime.Year.ToString();
-        month = _currnetTime.Date.Month.ToString();
-        day = _currnetTime.Date.Day.ToString();
+        System.DateTime _currentTime = System.DateTime.Now;
+        year = _currentTime.Year.ToString();
+        month = _currentTime.Date.Month.ToString();
+        day = _currentTime.Date.Day.ToString();
         PlayerPrefs.SetInt("Year", int.Parse(year));
         PlayerPrefs.SetInt("Month", int.Parse(month));
         PlayerPrefs.SetInt("Day", int.Parse(day));
@@ -34,10 +34,10 @@ public class Time_Test : MonoBehaviour
     public bool IsNextDay()
     {
         bool isNextDay = false;
-        System.DateTime _currnetTime = System.DateTime.Now;
-        year = _currnetTime.Year.ToString();
-        month = _currnetTime.Date.Month.ToString();
-        day = _currnetTime.Date.Day.ToString();
+        System.DateTime _currentTime = System.DateTime.Now;
+        year = _currentTime.Year.ToString();
+        month = _currentTime.Date.Month.ToString();
+        day = _currentTime.Date.Day.ToString();
 
         // Missing keys read 0, so before the first SaveTimeData any real date counts as a new day.
         int _year = PlayerPrefs.GetInt("Year");

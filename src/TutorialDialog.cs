@@ -21,7 +21,7 @@ public class TutorialDialog : MonoBehaviour
     public Text Txt;
     public int Index;
     private string Target_Str;
-    private string Currnet_Str;
+    private string Current_Str;
     private int Str_Index;
     private float DelayTimer;
     public int OverIndex;
@@ -106,21 +106,21 @@ public class TutorialDialog : MonoBehaviour
         {
             Dialog_obj.SetActive(true);
             DelayTimer = 0.5f;
-            Currnet_Str = string.Empty;
+            Current_Str = string.Empty;
             Target_Str = Tutorial_Data[Index].Info_str;
             // Each '^' in Info_str becomes a line break, so "A^B" shows as two lines.
             for (int i = 0; i < Target_Str.Length; i++)
             {
                 if (Target_Str[i] == '^')
                 {
-                    Currnet_Str += '\n';
+                    Current_Str += '\n';
                 }
                 else
                 {
-                    Currnet_Str += Target_Str[i];
+                    Current_Str += Target_Str[i];
                 }
             }
-            Txt.text = Currnet_Str;
+            Txt.text = Current_Str;
             Index += 1;
         }
     }
