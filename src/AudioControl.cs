@@ -53,11 +53,11 @@ public class AudioControl : MonoBehaviour
         Audio_Source.PlayOneShot(GetClip(_str), _value);
     }
 
-    public void MuteSetting(bool _bool)
+    public void MuteSetting(bool _IsOn)
     {
         // Here true means sound on, so mute takes the inverse, and the choice is saved at once.
-        Audio_Source.mute = !_bool;
-        Status = _bool ? 0 : 1;
+        Audio_Source.mute = !_IsOn;
+        Status = _IsOn ? 0 : 1;
         PlayerPrefs.SetInt("SE_Status", Status);
     }
 

@@ -77,10 +77,10 @@ public class BGMControl : MonoBehaviour
     /// true means music on: it unmutes the source and stores 0. false mutes it and stores 1. The
     /// name reads the other way round.
     /// </summary>
-    public void MuteSetting(bool _bool)
+    public void MuteSetting(bool _IsOn)
     {
-        Audio_Source.mute = _bool ? false : true;
-        Status = _bool ? 0 : 1;
+        Audio_Source.mute = _IsOn ? false : true;
+        Status = _IsOn ? 0 : 1;
         PlayerPrefs.SetInt("BGM_Stuats", Status);
     }
     #endregion

@@ -296,9 +296,9 @@ public class BoxControl : MonoBehaviour
     {
         Item_Icon.Show(_Img);
     }
-    public void SetBuff(bool boo)
+    public void SetBuff(bool _IsBuff)
     {
-        IsBuff = boo;
+        IsBuff = _IsBuff;
     }
     #endregion
 }

@@ -22,7 +22,7 @@ public class ClickEffectControl : MonoBehaviour
     /// </summary>
     public void GetEffect(Vector3 _Pos)
     {
-        GameObject T_Prefab = null ;
+        GameObject T_Effect = null ;
         for(int i = 0; i < Effect_List.Count; i++)
         {
             // There is no break, so the last inactive entry is chosen. GameObject.active reflects
@@ -30,19 +30,19 @@ public class ClickEffectControl : MonoBehaviour
             if(Effect_List[i].gameObject.active == false)
             {
                 //抓取隱藏物件
-                T_Prefab =  Effect_List[i].gameObject;
+                T_Effect =  Effect_List[i].gameObject;
             }
         }
         
-        if(T_Prefab == null)
+        if(T_Effect == null)
         {
-            T_Prefab = GameObject.Instantiate(Effect_Prefab);
-            ClickEffectObj _Obj = T_Prefab.GetComponent<ClickEffectObj>();
+            T_Effect = GameObject.Instantiate(Effect_Prefab);
+            ClickEffectObj _Obj = T_Effect.GetComponent<ClickEffectObj>();
             Effect_List.Add(_Obj);
         }
 
 
-        T_Prefab.transform.position = _Pos;
-        T_Prefab.SetActive(true);
+        T_Effect.transform.position = _Pos;
+        T_Effect.SetActive(true);
     }
 }

@@ -26,8 +26,8 @@ public class SceneControl : MonoBehaviour
             // This assumes an AutoAttack and a BuffItemControl exist in the scene. If either is
             // missing, FindObjectOfType returns null and this throws.
             AutoAttack AutoAtk = FindObjectOfType<AutoAttack>();
-            BuffItemControl BuffMenu = FindObjectOfType<BuffItemControl>();
-            if (AutoAtk.IsAtk()||BuffMenu.IsBuff())
+            BuffItemControl BuffItem_Control = FindObjectOfType<BuffItemControl>();
+            if (AutoAtk.IsAtk()||BuffItem_Control.IsBuff())
             {
                 Sys_Dialog.SetDialog("Leaving will remove all potion effects. Are you sure?", "Yes", "No", () =>
                 {

@@ -132,9 +132,9 @@ public class SkinMenu : MonoBehaviour
         Scroll_Rect.horizontalNormalizedPosition = 0;
     }
 
-    public void ChangePhotoMode( bool boo)
+    public void ChangePhotoMode( bool _IsPhoto)
     {
-        IsPhoto = boo;
+        IsPhoto = _IsPhoto;
         PhotoMask.SetActive(IsPhoto);
         for (int i = 0; i < Photo_Hide_Arr.Length; i++)
         {
@@ -269,14 +269,14 @@ public class SkinMenu : MonoBehaviour
         {
             // The prefab is parented without keeping its world scale, and its scale is then reset
             // to 1 so the button keeps its size.
-            GameObject m_Ojb = Instantiate(SkinButton_Prefab);
-            m_Ojb.transform.SetParent(SkinButtonGroup);
-            m_Ojb.transform.localScale = Vector3.one;
-            SkinButton m_Img = m_Ojb.GetComponent<SkinButton>();
+            GameObject m_Obj = Instantiate(SkinButton_Prefab);
+            m_Obj.transform.SetParent(SkinButtonGroup);
+            m_Obj.transform.localScale = Vector3.one;
+            SkinButton m_SkinButton = m_Obj.GetComponent<SkinButton>();
             //設定按鈕參數
-            m_Img.Init();
+            m_SkinButton.Init();
 
-            SkinButton_List.Add(m_Img);
+            SkinButton_List.Add(m_SkinButton);
         }
     }
 
