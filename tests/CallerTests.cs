@@ -18,7 +18,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J21_EachAdNetworkShowsThroughItsStandInAndPaysTheReward()
+    public void EachAdNetworkShowsThroughItsStandInAndPaysTheReward()
     {
         Launch();
         int rewards = 0;
@@ -89,7 +89,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J23_WeightedRandomListFavoursWeightAndKeepsShortLists()
+    public void WeightedRandomListFavoursWeightAndKeepsShortLists()
     {
         List<RandomObject> list = new List<RandomObject>
         {
@@ -111,7 +111,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J24_NextDayIsTrueOnlyAfterTheSavedDate()
+    public void NextDayIsTrueOnlyAfterTheSavedDate()
     {
         Time_Test time = Add<Time_Test>();
         Assert.True(time.IsNextDay());
@@ -124,7 +124,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J25_TestWipesPlainAndObscuredPrefs()
+    public void TestWipesPlainAndObscuredPrefs()
     {
         PlayerPrefs.SetInt("Tutorial", 2);
         ObscuredPrefs.SetString("m_SkinData_0", "{}");
@@ -136,7 +136,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J26_BundleAtlasesAreFiledByNameAndAMissingBundleStops()
+    public void BundleAtlasesAreFiledByNameAndAMissingBundleStops()
     {
         string dir = Path.Combine(Application.streamingAssetsPath, "AssetBundles");
         Directory.CreateDirectory(dir);
@@ -160,7 +160,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J27_SmallEffectsDoWhatTheirCommentsSay()
+    public void SmallEffectsDoWhatTheirCommentsSay()
     {
         AutoRotate rotate = Add<AutoRotate>();
         Shake shake = Add<Shake>();
@@ -222,7 +222,7 @@ public class CallerTests : GameTest
     }
 
     [Fact]
-    public void J28_RestoreAsksTheAppleStoreOnlyOnIPhone()
+    public void RestoreAsksTheAppleStoreOnlyOnIPhone()
     {
         Launch();
         Find<Purchaser>().RestorePurchases();

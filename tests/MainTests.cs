@@ -7,7 +7,7 @@ using Xunit;
 public class MainTests : GameTest
 {
     [Fact]
-    public void J1_FirstLaunchLoadsStarterOutfitAndShowsMain()
+    public void FirstLaunchLoadsStarterOutfitAndShowsMain()
     {
         Launch();
         LocalData data = Data();
@@ -31,7 +31,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J2_ReturningLaunchKeepsOutfitAndCollection()
+    public void ReturningLaunchKeepsOutfitAndCollection()
     {
         Launch();
         Click("Tag_4");
@@ -45,7 +45,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J3_VersionZeroSaveMovesToTheNewSlots()
+    public void VersionZeroSaveMovesToTheNewSlots()
     {
         PlayerPrefs.SetInt("IsFrist", 1);
         PlayerPrefs.SetInt("SaveVersion", 0);
@@ -75,7 +75,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J4_DressUpWearsTakesOffAndFallsBack()
+    public void DressUpWearsTakesOffAndFallsBack()
     {
         Launch();
         Click("Tag_3");
@@ -98,7 +98,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J5_MirrorFlipsTheTabSlotAndHairBack()
+    public void MirrorFlipsTheTabSlotAndHairBack()
     {
         Launch();
         Click("Tag_4");
@@ -123,7 +123,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J6_CleanAsksThenRemovesEverything()
+    public void CleanAsksThenRemovesEverything()
     {
         Launch();
         Click("Clean");
@@ -141,7 +141,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J7_PhotoModeHidesMenuAndBanner()
+    public void PhotoModeHidesMenuAndBanner()
     {
         Launch();
         float y = Find<PlayerSkinControl>().transform.position.y;
@@ -164,7 +164,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J8_MainTutorialRunsOnceToTheEnd()
+    public void MainTutorialRunsOnceToTheEnd()
     {
         Launch();
         Tap();
@@ -189,7 +189,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J15_SettingsToggleSoundAndOpenLinks()
+    public void SettingsToggleSoundAndOpenLinks()
     {
         Launch();
         Click("Setup");
@@ -215,7 +215,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J16_RemoveAdsIsDeclinedUnlessPaid()
+    public void RemoveAdsIsDeclinedUnlessPaid()
     {
         PlayerPrefs.SetInt("Remove_Ads", 1);
         Launch();
@@ -236,7 +236,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J17_DonateThanksOnlyWhenPaidAndTopTierGivesRarePieces()
+    public void DonateThanksOnlyWhenPaidAndTopTierGivesRarePieces()
     {
         Launch();
         Click("Donate0");
@@ -255,7 +255,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J18_SavedOutfitsStoreLoadAndDelete()
+    public void SavedOutfitsStoreLoadAndDelete()
     {
         Launch();
         Click("Saves");
@@ -286,7 +286,7 @@ public class MainTests : GameTest
     }
 
     [Fact]
-    public void J20_MusicFadesToTheNewClipAndMissingClipsAreLogged()
+    public void MusicFadesToTheNewClipAndMissingClipsAreLogged()
     {
         Launch();
         Assert.Contains("(plays 主選單音樂)", Output.ToString());

@@ -15,7 +15,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J9_BoxIgnoresTapsUntilThePlayTutorialIsDone()
+    public void BoxIgnoresTapsUntilThePlayTutorialIsDone()
     {
         LaunchPlay(false);
         Tap();
@@ -31,7 +31,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J10_TapsOpenTheBoxForANewPieceThenTheNextBoxComes()
+    public void TapsOpenTheBoxForANewPieceThenTheNextBoxComes()
     {
         LaunchPlay();
         int pool = Pool();
@@ -77,7 +77,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J11_WithEveryPieceOwnedTheBoxStaysFinished()
+    public void WithEveryPieceOwnedTheBoxStaysFinished()
     {
         PlayerPrefs.SetInt("CurHP", 1);
         LaunchPlay();
@@ -97,7 +97,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J12_PotionTriplesDamageFor20Seconds()
+    public void PotionTriplesDamageFor20Seconds()
     {
         LaunchPlay();
         Assert.Contains("Buff: buff, disabled", Screen());
@@ -121,7 +121,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J13_AutoAttackNeedsAVideoThenHitsEveryHalfSecond()
+    public void AutoAttackNeedsAVideoThenHitsEveryHalfSecond()
     {
         LaunchPlay();
         Video_AdClass[] videos = Find<AdsVideoControl>().Video_Arr;
@@ -143,7 +143,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J14_BonusNpcComesWithAVideoForAPotionOrLeaves()
+    public void BonusNpcComesWithAVideoForAPotionOrLeaves()
     {
         LaunchPlay();
         Assert.DoesNotContain("NPC", Screen());
@@ -164,7 +164,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J19_SceneChangeBothWaysAsksWhileAPotionIsActive()
+    public void SceneChangeBothWaysAsksWhileAPotionIsActive()
     {
         LaunchPlay();
         Assert.Equal("收成頁的音樂", GameObject.Find("BGM").GetComponent<AudioSource>().clip.name);
@@ -189,7 +189,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void J22_ProgressCountsOwnedOfAllAfterLoadAndEachBox()
+    public void ProgressCountsOwnedOfAllAfterLoadAndEachBox()
     {
         PlayerPrefs.SetInt("CurHP", 1);
         LaunchPlay();
