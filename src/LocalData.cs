@@ -359,100 +359,100 @@ public class LocalData : SingletonClass
     /// Gives a new save its starting pieces and equipped item per category and saves it at once.
     /// Categories without a case start with nothing equipped.
     /// </summary>
-    public void SetFirstData(int _Type, m_SkinData _Data)
+    public void SetFirstData(int _Index, m_SkinData _Data)
     {
-        print("類別編號：" + SkinType_Arr[_Type] + "初始化服裝:" + SkinName[SkinType_Arr[_Type]]);
-        switch (SkinType_Arr[_Type])
+        print("類別編號：" + SkinType_Arr[_Index] + "初始化服裝:" + SkinName[SkinType_Arr[_Index]]);
+        switch (SkinType_Arr[_Index])
         {
             case (int)SkinList.眉毛:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,1,9");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,1,9");
                 _Data.AddSkin(0);
                 _Data.AddSkin(1);
                 _Data.AddSkin(9);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.頭髮:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,2,12");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,2,12");
                 _Data.AddSkin(0);
                 _Data.AddSkin(2);
                 _Data.AddSkin(12);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.眼睛:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了2,7,18");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了2,7,18");
                 _Data.AddSkin(2);
                 _Data.AddSkin(7);
                 _Data.AddSkin(18);
                 _Data.m_Currnet = 2;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.嘴巴:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,1,2");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,1,2");
                 _Data.AddSkin(0);
                 _Data.AddSkin(1);
                 _Data.AddSkin(2);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.衣服:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,26,27");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,26,27");
                 _Data.AddSkin(0);
                 _Data.AddSkin(26);
                 _Data.AddSkin(27);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.褲子:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,7,22");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,7,22");
                 _Data.AddSkin(0);
                 _Data.AddSkin(7);
                 _Data.AddSkin(22);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.襪子:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,3");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,3");
                 _Data.AddSkin(0);
                 _Data.AddSkin(3);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.身體:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0");
                 _Data.AddSkin(0);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.髮後:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0,1,12");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0,1,12");
                 _Data.AddSkin(0);
                 _Data.AddSkin(1);
                 _Data.AddSkin(12);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             case (int)SkinList.背景:
-                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Type] + SkinName[SkinType_Arr[_Type]] + "新增了0");
+                Debug.LogWarning(@"類別編號：" + SkinType_Arr[_Index] + SkinName[SkinType_Arr[_Index]] + "新增了0");
                 _Data.AddSkin(0);
                 _Data.m_Currnet = 0;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
             default:
                 _Data.m_Currnet = -1;
-                m_SkinData_List[_Type] = _Data;
+                m_SkinData_List[_Index] = _Data;
                 break;
         }
-        Save_m_SkinData(_Type);
+        Save_m_SkinData(_Index);
     }
-    public m_SkinData Get_m_SkinData(int _Type)
+    public m_SkinData Get_m_SkinData(int _Index)
     {
         m_SkinData m_Dummy;
         // Slot 0 being empty is what marks IsFrist; a missing save for any slot is filled with
         // starter data.
-        string m_Json = ObscuredPrefs.GetString("m_SkinData_" + _Type);
-        if (_Type == 0)
+        string m_Json = ObscuredPrefs.GetString("m_SkinData_" + _Index);
+        if (_Index == 0)
         {
             if (m_Json.Length <= 0)
             {
@@ -466,8 +466,8 @@ public class LocalData : SingletonClass
         else
         {
             m_Dummy = new m_SkinData();
-            m_Dummy.Type = SkinType_Arr[_Type];
-            SetFirstData(_Type, m_Dummy);
+            m_Dummy.Type = SkinType_Arr[_Index];
+            SetFirstData(_Index, m_Dummy);
         }
 
         return m_Dummy;
@@ -518,14 +518,13 @@ public class LocalData : SingletonClass
         }
     }
     /// <summary>
-    /// Keys are per slot index ("m_SkinData_" + slot), not per category, despite the parameter
-    /// name.
+    /// Keys are per slot index ("m_SkinData_" + slot), not per category.
     /// </summary>
-    public void Save_m_SkinData(int _Type)
+    public void Save_m_SkinData(int _Index)
     {
-        string m_Json = JsonMapper.ToJson(m_SkinData_List[_Type]);
-        ObscuredPrefs.SetString("m_SkinData_" + _Type, m_Json);
-        print("部位:" + _Type + "存檔:" + m_Json);
+        string m_Json = JsonMapper.ToJson(m_SkinData_List[_Index]);
+        ObscuredPrefs.SetString("m_SkinData_" + _Index, m_Json);
+        print("部位:" + _Index + "存檔:" + m_Json);
     }
     public void AddBuffItem(int _Value)
     {
