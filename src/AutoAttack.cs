@@ -53,7 +53,7 @@ public class AutoAttack : MonoBehaviour
     public void ShowDialog()
     {
         bool IsReady = AdsVideo_Control.GetRewardAds();
-        // IsReady is passed on to the dialog, presumably to control whether Yes is offered.
+        // Without a ready video, the dialog's Yes shows the no-ad notice instead.
         Sys_Dialog.SetDialog("Watch the AD to activate the auto-tap effect for 600 seconds.", "Yes", "No", ShowVideoAds, CloseDialog, IsReady);      
     }
     public void CloseDialog()

@@ -28,7 +28,7 @@ public class SetupPage : MonoBehaviour
         m_Purchaser = FindObjectOfType<Purchaser>();
         Ads_Control = FindObjectOfType<AdsControl>();
 
-        // A Status of 0 shows the "open" image. This assumes 0 means the sound is playing.
+        // A Status of 0 means the sound is on, which shows the "open" image.
         if (Bgm.Status==0)
         {
             BGM_OpenImage.SetActive(true);
