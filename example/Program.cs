@@ -1,4 +1,4 @@
-// The start: does the host's part. Builds the scenes in code (Scenes.cs), loads Logo, then runs
+// Entry point, doing the host's part. Builds the scenes in code (Scenes.cs), loads Logo, then runs
 // frames from commands typed one a line: wait S, tap X Y, click NAME [N], look, quit.
 using System;
 using System.Globalization;
