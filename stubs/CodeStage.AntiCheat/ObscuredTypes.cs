@@ -20,7 +20,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
             return _Value.Hidden ^ _Value.Key;
         }
 
-        public static ObscuredInt operator ++(ObscuredInt _Value) { return (int)_Value + 1; }
         public static ObscuredInt operator --(ObscuredInt _Value) { return (int)_Value - 1; }
 
         public override string ToString()
