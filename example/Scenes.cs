@@ -277,7 +277,7 @@ public static class Scenes
 
         TutorialDialog tutorial = Tutorial(1);
         TutorialSkinTag tutorial_Tag = Txt("TutorialTag", tutorial.gameObject, "眉毛", false).gameObject.AddComponent<TutorialSkinTag>();
-        tutorial_Tag.Type = 1;
+        tutorial_Tag.Type = (int)SkinList.眉毛;
         tutorial_Tag.PlayerSkin_Index = new[] { 3 };
         tutorial_Tag.New_Tag = Img("New", tutorial_Tag.gameObject, "new").gameObject;
         Button tutorial_Btn = Btn("TutorialButton", tutorial.gameObject);
